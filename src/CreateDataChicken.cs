@@ -1,0 +1,62 @@
+using UnityEngine;
+//Data 
+using LitJson;
+using System.IO;
+using System.Text;
+
+/// <summary>
+/// Editor helper: pressing Space dumps each child enemy's settings to a JSON file named after this
+/// object.
+/// </summary>
+public class CreateDataChicken : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+
+	void GoWrite(){
+		Debug.Log ("OK-Write");
+		GroupStone groupStone = new GroupStone ();
+        JsonData dataObject = JsonMapper.ToObject ("[]");
+		StringBuilder stringBuilder = new StringBuilder ();
+        JsonWriter writer = new JsonWriter(stringBuilder);
+		for (int c = 0; c < transform.childCount; c++) {
+			// Every child needs an Enemy component, or the field reads below fail.
+			Enemy st = transform.GetChild(c).GetComponent<Enemy>();
+			JsonData sd = new JsonData();
+			sd["Hp"] = st.hp;
+			sd["isDrop"] = st.dropBonus;
+			sd["percentDrop"] = st.percentBonus;
+			sd["point"] = st.pointForDie;
+			sd["isFire"] = st.isFire;
+			sd["isLoop"] = st.isLoop;
+			sd["timeLoop"] = st.timeLoop;
+			sd["delayStartFire"] = st.delayStartFire;
+			sd["speedBullet"] = st.speedBullet;
+			sd["typeEnemy"] = st.typeEnemy;
+			
+			// Array order follows child order in the hierarchy.
+			dataObject.Add (sd);
+		}
+		WriteJson (gameObject.name, dataObject);
+	}
+	void Update () {
+		if(Input.GetKeyUp(KeyCode.Space))
+			GoWrite ();
+	}
+	
+	public void WriteJson(string to_fileName_dot_json, LitJson.JsonData content){
+		// Writes under Assets/Resources so the data can be loaded as a text resource.
+		string path = Application.dataPath + "/Resources/DataEnemy/" + to_fileName_dot_json + ".txt";
+		
+		// An existing file is removed first, so each export fully replaces it.
+		if (File.Exists (path)) {
+			File.Delete (path);
+		}
+		
+		StreamWriter writer = File.CreateText (path);
+		
+		writer.Write(content.ToJson());
+		writer.Close();
+	}
+}
