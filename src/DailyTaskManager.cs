@@ -48,7 +48,7 @@ public class DailyTaskManager : MonoBehaviour {
     /// <summary>
     /// Adds to each tally and clamps it at 1000, so the total never exceeds 4000.
     /// </summary>
-    public static void UpdateData(int gCampaign,int gEndless, int gBoss, int gPVP) {
+    public static void UpdateData(int gCampaign,int gEndless = 0, int gBoss = 0, int gPVP = 0) {
 		goldCampaign += gCampaign;
 		if(goldCampaign > 1000)	goldCampaign = 1000;
         PlayerPrefs.SetInt("DTCampaign", goldCampaign);

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DialogItemManager : MonoBehaviour {
+	public static bool check;
+}

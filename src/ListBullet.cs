@@ -1,0 +1,8 @@
+public class ListBullet
+{
+    public enum TypeBullet
+    {
+        Normal,
+        Crit
+    }
+}
