@@ -76,4 +76,29 @@ public abstract class EngineTest
         images.sprites = Enumerable.Range(0, count).Select(i => new Sprite { name = "sprite" + i }).ToArray();
         return images;
     }
+
+    static GameObject Hidden(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    // A level's GameManager as its scene holds it; endless, so no level resource is loaded.
+    protected static GameManager Game(bool endless = true)
+    {
+        Add<AdmobManager>();
+        var game = Add<GameManager>();
+        game.endless = endless;
+        var player = Add<Player>("Player");
+        player.gameObject.AddComponent<PlayerController>();
+        game.player = player.gameObject;
+        game.uiObj = new GameObject("UI");
+        game.obPause = Hidden("Pause");
+        game.dialogWin = Hidden("DialogWin");
+        game.dialogLose = Hidden("DialogLose");
+        game.dialogEndless = Hidden("DialogEndless");
+        game.titleMulti = Hidden("TitleMulti");
+        return game;
+    }
 }
