@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 
@@ -8,28 +9,31 @@ public class SpawnEnemy : MonoBehaviour
 {
     // Spawned enemies still alive; Enemy counts it down when one dies.
     public static int count;
-    int hpUp;
+    readonly List<Enemy> spawned = new List<Enemy>();
 
-    void Start()
+    // Spawns as the wave appears, so the wave is not taken for cleared before.
+    void Awake()
     {
         JsonData data = Load("DataEnemy/" + name);
         for (int i = 0; i < data.Count; i++)
         {
             JsonData d = data[i];
             Enemy enemy = PoolUtils.Spawn<Enemy>("Enemy", transform.position, Quaternion.identity);
-            enemy.SetInfo((int)Number(d["Hp"]) + hpUp, (int)Number(d["percentDrop"]), (int)Number(d["point"]), Number(d["delayStartFire"]),
+            enemy.SetInfo((int)Number(d["Hp"]), (int)Number(d["percentDrop"]), (int)Number(d["point"]), Number(d["delayStartFire"]),
                 Number(d["speedBullet"]), (bool)d["isFire"], (bool)d["isLoop"], Number(d["timeLoop"]), (int)Number(d["typeEnemy"]));
             enemy.StartNew(0);
+            spawned.Add(enemy);
             count++;
         }
     }
 
     /// <summary>
-    /// Raises the hp of the enemies it spawns, as ConfigEndless does.
+    /// Raises the hp of the enemies it spawned, as ConfigEndless does.
     /// </summary>
     public void IsEndLess(int level)
     {
-        hpUp = 10 + (level / 10 - 1) * 3 - level % 10;
+        foreach (Enemy enemy in spawned)
+            enemy.UpHp(10 + (level / 10 - 1) * 3 - level % 10);
     }
 
     public static JsonData Load(string path)

@@ -6,9 +6,8 @@ using LitJson;
 /// </summary>
 public class SpawnRock : MonoBehaviour
 {
-    int hpUp;
-
-    void Start()
+    // Spawns as the wave appears, so the wave is not taken for cleared before.
+    void Awake()
     {
         JsonData data = SpawnEnemy.Load("DataRockWave/" + name);
         for (int i = 0; i < data.Count; i++)
@@ -19,7 +18,7 @@ public class SpawnRock : MonoBehaviour
             Vector3 position = new Vector3(SpawnEnemy.Number(d["x"]), 8 + speed * SpawnEnemy.Number(d["delayTime"]), 0);
             Stone stone = PoolUtils.Spawn<Stone>("Stone", position, Quaternion.identity);
             stone.transform.parent = transform;
-            stone.hp = SpawnEnemy.Number(d["hp"]) + hpUp;
+            stone.hp = SpawnEnemy.Number(d["hp"]);
             stone.percentBonus = (int)SpawnEnemy.Number(d["percentDrop"]);
             stone.dropBonus = (bool)d["isDrop"];
             stone.pointForDie = (int)SpawnEnemy.Number(d["point"]);
@@ -28,10 +27,11 @@ public class SpawnRock : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the hp of the rocks it spawns, as ConfigEndless does.
+    /// Raises the hp of the rocks it spawned, as ConfigEndless does.
     /// </summary>
     public void IsEndLess(int level)
     {
-        hpUp = 10 + (level / 10 - 1) * 3 - level % 10;
+        for (int i = 0; i < transform.childCount; i++)
+            transform.GetChild(i).GetComponent<Stone>().UpHp(10 + (level / 10 - 1) * 3 - level % 10);
     }
 }
