@@ -276,8 +276,14 @@ public class UiTests : EngineTest
         Assert.False(shop.tabs[1].activeSelf);
     }
 
-    static DailyGiftManager Gift()
+    // The gift panel of a player past level 1 last seen daysAgo days ago.
+    static DailyGiftManager Gift(int daysAgo, int dayReturn = 0, int allDayReturn = 0)
     {
+        PlayerPrefs.SetInt("Level", 5);
+        PlayerPrefs.SetInt("Day", Today.DayOfYear - daysAgo);
+        PlayerPrefs.SetInt("Year", Today.Year);
+        PlayerPrefs.SetInt("DayReturn", dayReturn);
+        PlayerPrefs.SetInt("AllDayReturn", allDayReturn);
         Add<ItemManager>();
         Gold(0);
         var sale = Add<DialogSaleItem>();
@@ -295,13 +301,8 @@ public class UiTests : EngineTest
     [Fact]
     public void DailyGiftPaysTheNextDayOnceThenOffersASaleNotOwned()
     {
-        PlayerPrefs.SetInt("Level", 5);
-        PlayerPrefs.SetInt("Day", Today.DayOfYear - 1);
-        PlayerPrefs.SetInt("Year", Today.Year);
-        PlayerPrefs.SetInt("DayReturn", 0);
-        PlayerPrefs.SetInt("AllDayReturn", 3);
         foreach (var key in new[] { "SpaceShip7", "SpaceShip6", "SpaceShip5", "SpaceShip4", "x2Gold" }) PlayerPrefs.SetInt(key, 1);
-        var gift = Gift();
+        var gift = Gift(1, 0, 3);
         Run(0.6f);
         Assert.Equal(0, gift.transform.position.y, 3);
         Assert.Equal(1, DailyGiftManager.dayReturn);
@@ -325,12 +326,7 @@ public class UiTests : EngineTest
     [Fact]
     public void DailyGiftStreakResetsAfterAGapAndCycleWraps()
     {
-        PlayerPrefs.SetInt("Level", 5);
-        PlayerPrefs.SetInt("Day", Today.DayOfYear - 3);
-        PlayerPrefs.SetInt("Year", Today.Year);
-        PlayerPrefs.SetInt("DayReturn", 6);
-        PlayerPrefs.SetInt("AllDayReturn", 3);
-        Gift();
+        Gift(3, 6, 3);
         Run(0.1f);
         Assert.Equal(0, PlayerPrefs.GetInt("AllDayReturn"));
         Assert.Equal(0, DailyGiftManager.dayReturn);
@@ -339,10 +335,7 @@ public class UiTests : EngineTest
     [Fact]
     public void DailyGiftIsNotShownTwiceADay()
     {
-        PlayerPrefs.SetInt("Level", 5);
-        PlayerPrefs.SetInt("Day", Today.DayOfYear);
-        PlayerPrefs.SetInt("Year", Today.Year);
-        var gift = Gift();
+        var gift = Gift(0);
         Run(0.6f);
         Assert.Equal(14, gift.transform.position.y, 3);
     }
