@@ -26,9 +26,15 @@ public class ConfigEndless : MonoBehaviour {
 			UpBonus(check);
 		}
 	}
-	void UpBonus(int lvl){
+	/// <summary>
+	/// The hp an endless wave gains at a level; the spawners raise what they spawn by the same.
+	/// </summary>
+	public static int HpUp(int lvl){
 		// Example: lvl 25 gives 10 + 1*3 - 5 = 8; lvl 5 gives 10 - 3 - 5 = 2.
-		int up = 10 + (lvl / 10 - 1) * 3 - lvl % 10;
+		return 10 + (lvl / 10 - 1) * 3 - lvl % 10;
+	}
+	void UpBonus(int lvl){
+		int up = HpUp(lvl);
 		for (int start = 0; start < transform.childCount; start++) {
 			// Children with neither Enemy nor Stone are skipped.
 			if (transform.GetChild(start).GetComponent<Enemy>() != null)

@@ -33,7 +33,7 @@ public class SpawnEnemy : MonoBehaviour
     public void IsEndLess(int level)
     {
         foreach (Enemy enemy in spawned)
-            enemy.UpHp(10 + (level / 10 - 1) * 3 - level % 10);
+            enemy.UpHp(ConfigEndless.HpUp(level));
     }
 
     public static JsonData Load(string path)

@@ -32,6 +32,6 @@ public class SpawnRock : MonoBehaviour
     public void IsEndLess(int level)
     {
         for (int i = 0; i < transform.childCount; i++)
-            transform.GetChild(i).GetComponent<Stone>().UpHp(10 + (level / 10 - 1) * 3 - level % 10);
+            transform.GetChild(i).GetComponent<Stone>().UpHp(ConfigEndless.HpUp(level));
     }
 }
