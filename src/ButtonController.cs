@@ -583,7 +583,7 @@ public class ButtonController : MonoBehaviour {
 
    public void Invite()
    {
-
+       Facebook.Unity.FB.Mobile.AppInvite(new System.Uri("https://fb.me/" + Facebook.Unity.FB.AppId));
    }
 
    public void LeadBoard()

@@ -10,7 +10,6 @@ public class DialogConfirm : Singleton<DialogConfirm>
     System.Action YesAction;
     System.Action NoAction;
     Vector3 savePosition;
-    public bool checkShow;
 
     void Start()
     {
@@ -20,12 +19,10 @@ public class DialogConfirm : Singleton<DialogConfirm>
     public void Hide()
     {
         transform.position = savePosition;
-        checkShow = false;
     }
 
     public void Show(string mes, System.Action OnYesAction, System.Action OnNoAction)
     {
-        checkShow = true;
         message.text = mes;
         transform.DOMoveY(0, 0.3f).SetEase(Ease.OutQuad);
         YesAction = OnYesAction;

@@ -20,7 +20,8 @@ public class ItemManager : Singleton<ItemManager>
     public static bool loadSuccess, peerLoadSuccess;
     public static int goldMulti;
 
-    void Start()
+    // Awake, so that every Start of the scene sees the saved settings.
+    void Awake()
     {
         UpdateNumLife(true);
         UpdateNumPower(true);

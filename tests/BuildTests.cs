@@ -96,6 +96,7 @@ public class BuildTests : EngineTest
         string saved = EncryptManager.encode("wave 12, score 3400");
         Assert.NotEqual("wave 12, score 3400", saved);
         Assert.Equal("wave 12, score 3400", EncryptManager.decode(saved));
+        Assert.Equal("yes", EncryptManager.decode(EncryptManager.encode("yes")));
     }
 
     [Fact]

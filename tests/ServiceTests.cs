@@ -3,12 +3,6 @@ using Xunit;
 
 public class ServiceTests : EngineTest
 {
-    class FloatAds : MonoBehaviour
-    {
-        public int clicks;
-        void OnClickFloatAds() { clicks++; }
-    }
-
     static DialogSaleItem Sale()
     {
         var sale = Add<DialogSaleItem>();
@@ -42,7 +36,6 @@ public class ServiceTests : EngineTest
         Touch(button);
         Run(1);
         Assert.Equal(40, PlayerPrefs.GetInt("Gold"));
-        Assert.True(confirm.checkShow);
         Assert.Equal("No Video to show", confirm.message.text);
     }
 
@@ -82,9 +75,9 @@ public class ServiceTests : EngineTest
     [Fact]
     public void LeaderboardInviteAndCrossAdsReachTheirServices()
     {
-        var ads = Add<FloatAds>();
         var board = Button(ButtonController.Method.LeadBoard);
-        var cross = Button(ButtonController.Method.CrossAds, ads.gameObject);
+        var invite = Button(ButtonController.Method.Invite);
+        var cross = Button(ButtonController.Method.CrossAds, Add<FloatAdsManager>().gameObject);
         var home = Add<ButtonHomeController>();
         Run(0.1f);
         Touch(board);
@@ -93,9 +86,10 @@ public class ServiceTests : EngineTest
         home.LeaderBoard();
         Assert.True(Logged("GPSManager.AuthenticateAndShowLeaderBoard"));
         home.InviteFB();
-        Assert.True(Logged("FB.Mobile.AppInvite https://fb.me/" + Facebook.Unity.FB.AppId));
+        Touch(invite);
+        Assert.Equal(2, Host.log.FindAll(l => l == "FB.Mobile.AppInvite https://fb.me/" + Facebook.Unity.FB.AppId).Count);
         Touch(cross);
-        Assert.Equal(1, ads.clicks);
+        Assert.True(Logged("FloatAdsManager.OnClickFloatAds"));
     }
 
     [Fact]

@@ -49,46 +49,47 @@ public class UiTests : EngineTest
     [Fact]
     public void ControlModeAndDragPositionAreChangedSavedAndShown()
     {
-        Add<ItemManager>();
+        // Saved settings are read before the texts and the option, which start first, show them.
+        PlayerPrefs.SetInt("Drag", 0);
+        PlayerPrefs.SetInt("PositionDrag", 2);
         var mode = Add<TextMesh>("Mode").gameObject.AddComponent<UpdateTextValue>();
         mode.values = new[] { "Touch", "Drag" };
         var position = Add<TextMesh>("Position").gameObject.AddComponent<UpdateTextValue>();
         position.position = true;
         position.values = new[] { "Low", "Middle", "High" };
+        var touch = DragOnlyOption();
         var control = Button(ButtonController.Method.Control, mode.gameObject);
         var drag = Button(ButtonController.Method.PositionDrag, position.gameObject);
+        Add<ItemManager>();
         Run(0.1f);
-        Assert.Equal("Drag", mode.GetComponent<TextMesh>().text);
-        Touch(control);
-        Assert.False(ItemManager.isDrag);
-        Assert.Equal(0, PlayerPrefs.GetInt("Drag", 1));
         Assert.Equal("Touch", mode.GetComponent<TextMesh>().text);
-        Touch(drag);
-        Touch(drag);
+        Assert.Equal("High", position.GetComponent<TextMesh>().text);
+        Assert.False(touch.boxButton.enabled);
+        Touch(control);
+        Assert.True(ItemManager.isDrag);
+        Assert.Equal(1, PlayerPrefs.GetInt("Drag"));
+        Assert.Equal("Drag", mode.GetComponent<TextMesh>().text);
         Touch(drag);
         Assert.Equal(0, ItemManager.positionDrag);
         Touch(drag);
         Assert.Equal(1, PlayerPrefs.GetInt("PositionDrag"));
         Assert.Equal("Middle", position.GetComponent<TextMesh>().text);
-
-        // Saved settings come back with the next screen.
-        Host.Reset();
-        PlayerPrefs.SetInt("Drag", 0);
-        PlayerPrefs.SetInt("PositionDrag", 2);
-        Add<ItemManager>();
-        Run(0.1f);
-        Assert.False(ItemManager.isDrag);
-        Assert.Equal(2, ItemManager.positionDrag);
     }
 
-    [Fact]
-    public void DragOnlyOptionIsDimmedWhileDragIsOff()
+    static CheckingTouch DragOnlyOption()
     {
         var touch = Add<CheckingTouch>();
         touch.title = Add<TextMesh>("Title");
         touch.content = Add<TextMesh>("Content");
         touch.boxButton = touch.gameObject.AddComponent<Collider2D>();
         touch.clButton = touch.gameObject.AddComponent<SpriteRenderer>();
+        return touch;
+    }
+
+    [Fact]
+    public void DragOnlyOptionIsDimmedWhileDragIsOff()
+    {
+        var touch = DragOnlyOption();
         ItemManager.isDrag = false;
         Run(0.1f);
         Assert.Equal(0.3f, touch.title.color.a, 3);
@@ -165,7 +166,7 @@ public class UiTests : EngineTest
         Assert.True(chose.groupBoss.activeSelf);
         Assert.False(chose.groupCampaign.activeSelf);
         Assert.False(chose.dialogCustom.activeSelf);
-        Assert.False(confirm.checkShow);
+        Assert.Equal("", confirm.message.text);
         Touch(chose.btnCampaign);
         Assert.False(chose.groupBoss.activeSelf);
         Assert.True(chose.groupCampaign.activeSelf);

@@ -1,5 +1,6 @@
-// Stand-in for the ad service (AdMob), which cannot run here. It logs what it is asked; a
-// rewarded video "plays" at once, and its reward is the coroutines queued with AddAction.
+// Stand-in for the ad service (AdMob), which cannot run here. It logs the ads it is asked to
+// request or show; a rewarded video "plays" at once, and its reward is the coroutines queued
+// with AddAction.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +8,7 @@ using UnityEngine;
 public class AdmobManager : Singleton<AdmobManager>
 {
     public bool videoReady = true;
-    // Whether to offer a sale instead of an ad.
+    // Whether to offer a sale before the next scene.
     public bool showInapp;
     readonly List<IEnumerator> actions = new List<IEnumerator>();
 
