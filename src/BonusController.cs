@@ -7,6 +7,12 @@ public class BonusController : MonoBehaviour
 {
     public int type;
 
+    // A bonus taken again from the pool starts as a new one.
+    void OnEnable()
+    {
+        SetType(0);
+    }
+
     public void SetType(int type)
     {
         this.type = type;

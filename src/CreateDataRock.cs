@@ -57,8 +57,7 @@ public class CreateDataRock : MonoBehaviour {
 	}
 	
 	public void WriteJson(string to_fileName_dot_json, LitJson.JsonData content){
-		// No extension is added, unlike the enemy export.
-		string path = Application.dataPath + "/DataRockWave/" + to_fileName_dot_json;
+		string path = Application.dataPath + "/Resources/DataRockWave/" + to_fileName_dot_json + ".txt";
 		
 		if (File.Exists (path)) {
 			File.Delete (path);

@@ -14,6 +14,7 @@ public class LevelManager : SingletonGame<LevelManager>
 
     void Start()
     {
+        SpawnEnemy.count = 0;
         // Campaign and boss levels start by themselves; endless waits for StartEndless.
         if (!Singleton<GameManager>.Instance.endless && transform.childCount > 0)
             NextWave();
@@ -46,6 +47,8 @@ public class LevelManager : SingletonGame<LevelManager>
         wave++;
         GameObject source = transform.GetChild(numOfWave).gameObject;
         current = Instantiate(source, source.transform.position, Quaternion.identity);
+        // The spawners load their data by the wave's name, not the copy's.
+        current.name = source.name;
         current.SetActive(true);
         if (endless && current.GetComponent<ConfigEndless>() != null)
             current.GetComponent<ConfigEndless>().IsEndLess(wave);

@@ -33,7 +33,7 @@ public class Player : Singleton<Player>
     {
         if (GameManager.state != GameManager.State.Playing)
             return;
-        if (c.GetComponent<EBull>() != null || c.GetComponent<Enemy>() != null)
+        if (c.GetComponent<EBull>() != null || c.GetComponent<Enemy>() != null || c.GetComponent<Stone>() != null)
             Singleton<LifeManager>.Instance.UpdateLife(Singleton<LifeManager>.Instance.life - 1);
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A rock that falls at its speed and goes back to the pool below the screen.
+/// A rock that falls at its speed, can be shot down, and goes back to the pool below the screen.
 /// </summary>
 public class Stone : MonoBehaviour
 {
@@ -21,5 +21,22 @@ public class Stone : MonoBehaviour
         transform.Translate(Vector3.down * Time.deltaTime * speed);
         if (transform.position.y <= -7)
             PoolUtils.Despawn(transform);
+    }
+
+    void OnTriggerEnter2D(Collider2D c)
+    {
+        // The player's bullets count only while playing, as for an Enemy.
+        if (c.gameObject.tag != "bull" || GameManager.state != GameManager.State.Playing)
+            return;
+        BulletController bu = c.GetComponent<BulletController>();
+        hp -= bu.dmg;
+        bu.Destroy();
+        if (hp > 0)
+            return;
+        Singleton<Score>.Instance.AddPoint(pointForDie);
+        PoolUtils.Spawn("Explosion", transform.position, Quaternion.identity);
+        if (dropBonus && Random.Range(0, 100) < percentBonus)
+            PoolUtils.Spawn("Bonus", transform.position, Quaternion.identity);
+        PoolUtils.Despawn(transform);
     }
 }

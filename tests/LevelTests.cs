@@ -90,9 +90,9 @@ public class LevelTests : EngineTest
         Hit(fighting, Bullet(4));
         Run(0.1f);
         Assert.Equal(0.6f, fighting.hpBoss.transform.localScale.x, 3);
-        Assert.NotNull(GameObject.Find("EffBossHit"));
+        Assert.NotNull(GameObject.Find("EffBossHit(Clone)"));
         Hit(fighting, Bullet(8));
-        Assert.NotNull(GameObject.Find("BossBoom"));
+        Assert.NotNull(GameObject.Find("BossBoom(Clone)"));
         Assert.Equal(1, AchivermentManager.coutBossKill);
         Assert.Equal(0, Score());
         Assert.True(fighting == null);
@@ -120,13 +120,20 @@ public class LevelTests : EngineTest
         Assert.Equal(0, SpawnEnemy.count);
         Assert.Equal(1, AchivermentManager.coutChickenKill);
         Assert.True(Logged("AudioSource.Play ChickenKill"));
-        Assert.Equal(new Vector3(1, 2, 0), GameObject.Find("Explosion").transform.position);
-        Assert.Equal(8, GameObject.Find("Bonus").GetComponent<BonusController>().type);
+        Assert.Equal(new Vector3(1, 2, 0), GameObject.Find("Explosion(Clone)").transform.position);
+        Assert.Equal(8, GameObject.Find("Bonus(Clone)").GetComponent<BonusController>().type);
         Run(1.2f);
-        Assert.Null(GameObject.Find("Explosion"));
+        Assert.Null(GameObject.Find("Explosion(Clone)"));
 
-        // The pooled enemy comes back for the next spawn.
+        // The pooled enemy comes back for the next spawn; a pooled bonus comes back as type 0.
+        GameObject.Find("Bonus(Clone)").SetActive(false);
         Assert.Same(enemy, PoolUtils.Spawn<Enemy>("Enemy", Vector3.zero, Quaternion.identity));
+        for (; Object.FindObjectOfType<BonusController>() == null; enemy = PoolUtils.Spawn<Enemy>("Enemy", Vector3.zero, Quaternion.identity))
+        {
+            enemy.SetInfo(1, 49, 0, 0, 0, false, false, 0);
+            Hit(enemy, bullet);
+        }
+        Assert.Equal("sprite0", Object.FindObjectOfType<BonusController>().GetComponent<SpriteRenderer>().sprite.name);
     }
 
     [Fact]
@@ -171,7 +178,7 @@ public class LevelTests : EngineTest
         var bullet = Bullet(1, ListBullet.TypeBullet.Crit);
         for (int i = 0; i < 60; i++) Hit(enemy, bullet);
         Assert.True(enemy.hp < 940);
-        Assert.Equal("!2", GameObject.Find("EffectCrit").GetComponent<TextMesh>().text);
+        Assert.Equal("!2", GameObject.Find("EffectCrit(Clone)").GetComponent<TextMesh>().text);
     }
 
     [Fact]
@@ -223,7 +230,7 @@ public class LevelTests : EngineTest
         Assert.Equal(50, Score());
         Assert.True(egg == null);
         Assert.False(bullet.gameObject.activeSelf);
-        var chicken = GameObject.Find("Chicken");
+        var chicken = GameObject.Find("Chicken(Clone)");
         Assert.Equal(new Vector3(1, 3, 0), chicken.transform.position);
         Run(6);
         Assert.NotEqual(1, chicken.transform.position.x);
@@ -250,6 +257,7 @@ public class LevelTests : EngineTest
         foreach (var w in new[] { first, second }) { w.transform.parent = root.transform; w.SetActive(false); }
         Level(false);
         var level = root.AddComponent<LevelManager>();
+        SpawnEnemy.count = 2;
         Run(0.2f);
         Assert.Equal(1, level.GetWave());
         Assert.Equal(2, SpawnEnemy.count);
@@ -294,6 +302,26 @@ public class LevelTests : EngineTest
         }
         Assert.Equal(new float[] { 16, 15, 14 }, hp);
         Assert.Equal(0, level.GetNumOfWave());
+    }
+
+    [Fact]
+    public void RockShotDownScoresExplodesAndDropsAndHitsThePlayer()
+    {
+        var game = Level();
+        Run(0.2f);
+        var rock = Add<Stone>("Rock");
+        (rock.hp, rock.pointForDie, rock.percentBonus, rock.dropBonus) = (5, 40, 100, true);
+        var bullet = Bullet(3);
+        Hit(rock, bullet);
+        Assert.Equal(2, rock.hp);
+        Assert.False(bullet.gameObject.activeSelf);
+        Hit(game.player.GetComponent<Player>(), rock);
+        Assert.Equal(2, Singleton<LifeManager>.Instance.life);
+        Hit(rock, bullet);
+        Assert.Equal(40, Score());
+        Assert.False(rock.gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        Assert.Equal(0, GameObject.Find("Bonus(Clone)").GetComponent<BonusController>().type);
     }
 
     [Fact]
@@ -537,7 +565,7 @@ public class LevelTests : EngineTest
     {
         Application.dataPath = Path.Combine(Path.GetTempPath(), "shooter-" + System.Guid.NewGuid());
         Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "DataEnemy"));
-        Directory.CreateDirectory(Path.Combine(Application.dataPath, "DataRockWave"));
+        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "DataRockWave"));
         Level();
         Prefab("Stone", Add<Stone>("Stone").gameObject);
         var chickens = Add<CreateDataChicken>("WaveA");
@@ -554,7 +582,7 @@ public class LevelTests : EngineTest
         Object.Destroy(chickens.gameObject);
         Object.Destroy(rocks);
         Host.AddAsset("DataEnemy/WaveA", new TextAsset(File.ReadAllText(Path.Combine(Application.dataPath, "Resources", "DataEnemy", "WaveA.txt"))));
-        Host.AddAsset("DataRockWave/RockA", new TextAsset(File.ReadAllText(Path.Combine(Application.dataPath, "DataRockWave", "RockA"))));
+        Host.AddAsset("DataRockWave/RockA", new TextAsset(File.ReadAllText(Path.Combine(Application.dataPath, "Resources", "DataRockWave", "RockA.txt"))));
 
         Add<SpawnEnemy>("WaveA");
         var spawnRock = Add<SpawnRock>("RockA");

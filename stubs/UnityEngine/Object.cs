@@ -35,6 +35,7 @@ namespace UnityEngine
             GameObject copy = GameObject.CopyTree(source, null, map);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
+            copy.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 Component.CopyFields(pair.Key, pair.Value, map);
             copy.Activate();
