@@ -13,6 +13,10 @@ public class DailyGiftManager : MonoBehaviour {
 	public static int dayReturn;
 	public SoundFollow begin;
 	public SoundFollow makeEnd;
+	// "Day" is stored as days since 1 January of year 1, so it goes on across a new year.
+	public static int Today(){
+		return (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
+	}
 	public void SetCheckDaily(bool check){
 		checkDaily = check;
 	}
@@ -27,7 +31,7 @@ public class DailyGiftManager : MonoBehaviour {
         // A stored Day of 0 means first launch: record today and start the cycle at day 0.
         if (PlayerPrefs.GetInt("Day",0) == 0)
         {
-            PlayerPrefs.SetInt("Day", System.DateTime.Now.DayOfYear);
+            PlayerPrefs.SetInt("Day", Today());
             PlayerPrefs.SetInt("Year", System.DateTime.Now.Year);
             PlayerPrefs.SetInt("DayReturn", 0);
             dayReturn = 0;
@@ -41,17 +45,15 @@ public class DailyGiftManager : MonoBehaviour {
             int allDayReturn = PlayerPrefs.GetInt("AllDayReturn", 0);
             if (PlayerPrefs.GetInt("Level", 0) <= 1)
                 return;
-            // Days are compared within one year only; rolling over into a new year makes DayOfYear
-            // smaller, so no gift shows until it passes the stored day.
             if (System.DateTime.Now.Year < PlayerPrefs.GetInt("Year", 0))
                 return;
             // Already shown today, or an earlier day, gives no new gift.
-            if (System.DateTime.Now.DayOfYear <= PlayerPrefs.GetInt("Day", 0))
+            if (Today() <= PlayerPrefs.GetInt("Day", 0))
                 return;
             if (PlayerPrefs.GetInt("Level", 0) <= 1)
                 return;
             // Streak counts only consecutive days; a gap resets it to zero.
-            if (System.DateTime.Now.DayOfYear == PlayerPrefs.GetInt("Day",0) + 1)
+            if (Today() == PlayerPrefs.GetInt("Day",0) + 1)
                 allDayReturn++;
             else
                 allDayReturn = 0;
@@ -93,7 +95,7 @@ public class DailyGiftManager : MonoBehaviour {
         listChange[dayReturn].StopFade();
         listChange[dayReturn].ChangeImage(1);
         // Stamping today prevents another gift until tomorrow.
-        PlayerPrefs.SetInt("Day", System.DateTime.Now.DayOfYear);
+        PlayerPrefs.SetInt("Day", Today());
 		Singleton<GoldInapp>.Instance.UpdateGold (goldGift [dayReturn]);
 		switch (dayReturn) {
 		case 0:

@@ -19,9 +19,9 @@ public class DailyTaskManager : MonoBehaviour {
         if (System.DateTime.Now.Year < PlayerPrefs.GetInt("Year", 0))
             return;
         // A new day clears tallies and claim flags; the same day reloads saved tallies.
-        if (System.DateTime.Now.DayOfYear > PlayerPrefs.GetInt("Day", 0))
+        if (DailyGiftManager.Today() > PlayerPrefs.GetInt("Day", 0))
             StartNew();
-        if (System.DateTime.Now.DayOfYear == PlayerPrefs.GetInt("Day", 0))
+        if (DailyGiftManager.Today() == PlayerPrefs.GetInt("Day", 0))
             UpdateValue();
     }
     

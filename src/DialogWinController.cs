@@ -78,6 +78,7 @@ public class DialogWinController : MonoBehaviour
 	{
 		obScore.SetActive(true);
 		obHighScore.SetActive(true);
+		UpdateHighScore();
 		Invoke("ShowTime", 1.25f);
 	}
 

@@ -134,7 +134,7 @@ public class GameManager : Singleton<GameManager> {
             {
                 CheckPeerDisconnect();
             }
-            if (MultiPlayerController.Instance.peerLoadDone)
+            else if (MultiPlayerController.Instance.peerLoadDone)
             {
                 StartMulti();
             }

@@ -433,6 +433,7 @@ public class LevelTests : EngineTest
         dialog.SetActive(true);
         Run(6);
         Assert.Equal(20000, PlayerPrefs.GetInt("HighScore2"));
+        Assert.Equal("20000", win.obHighScore.GetComponent<TextMesh>().text);
     }
 
     [Fact]

@@ -132,6 +132,15 @@ public class MatchTests : EngineTest
         game.CheckPeerDisconnect();
         Assert.Equal(GameManager.State.WinMulti, GameManager.state);
         Assert.Equal("An opponent is \n disconnected", Singleton<DialogConfirm>.Instance.message.text);
+
+        // Gone already as the scene loads: the stake comes back once, and no wait starts.
+        GameManager.state = GameManager.State.Playing;
+        Peer(1, 0);
+        Singleton<MultiPlayerController>.Instance.peerConnect = false;
+        game.gameObject.SendMessage("StartEndless");
+        Run(31);
+        Assert.Equal(600, PlayerPrefs.GetInt("Gold"));
+        Assert.False(game.titleMulti.activeSelf);
     }
 
     [Fact]

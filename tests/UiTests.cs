@@ -281,7 +281,7 @@ public class UiTests : EngineTest
     static DailyGiftManager Gift(int daysAgo, int dayReturn = 0, int allDayReturn = 0)
     {
         PlayerPrefs.SetInt("Level", 5);
-        PlayerPrefs.SetInt("Day", Today.DayOfYear - daysAgo);
+        PlayerPrefs.SetInt("Day", DailyGiftManager.Today() - daysAgo);
         PlayerPrefs.SetInt("Year", Today.Year);
         PlayerPrefs.SetInt("DayReturn", dayReturn);
         PlayerPrefs.SetInt("AllDayReturn", allDayReturn);
@@ -316,7 +316,7 @@ public class UiTests : EngineTest
         Run(0.5f);
         Assert.Equal(1000, PlayerPrefs.GetInt("Gold"));
         Assert.Equal(1, PlayerPrefs.GetInt("NumPower"));
-        Assert.Equal(Today.DayOfYear, PlayerPrefs.GetInt("Day"));
+        Assert.Equal(DailyGiftManager.Today(), PlayerPrefs.GetInt("Day"));
         Assert.Equal(1, gift.listChange[1].GetComponent<SpriteRenderer>().color.a);
         Run(2);
         Assert.Equal(14, gift.transform.position.y, 3);
@@ -327,7 +327,7 @@ public class UiTests : EngineTest
     [Fact]
     public void DailyGiftStreakResetsAfterAGapAndCycleWraps()
     {
-        Gift(3, 6, 3);
+        Gift(Today.DayOfYear + 1, 6, 3); // 30 December of last year
         Run(0.1f);
         Assert.Equal(0, PlayerPrefs.GetInt("AllDayReturn"));
         Assert.Equal(0, DailyGiftManager.dayReturn);
@@ -349,14 +349,14 @@ public class UiTests : EngineTest
         Assert.Equal(1000, DailyTaskManager.goldCampaign);
         Assert.Equal(200, PlayerPrefs.GetInt("DTEndless"));
 
-        PlayerPrefs.SetInt("Day", Today.DayOfYear);
+        PlayerPrefs.SetInt("Day", DailyGiftManager.Today());
         PlayerPrefs.SetInt("Year", Today.Year);
         DailyTaskManager.goldCampaign = 0;
         Add<DailyTaskManager>();
         Run(0.1f);
         Assert.Equal(1000, DailyTaskManager.goldCampaign);
 
-        PlayerPrefs.SetInt("Day", Today.DayOfYear - 1);
+        PlayerPrefs.SetInt("Day", DailyGiftManager.Today() - Today.DayOfYear);
         PlayerPrefs.SetInt("ClickOne", 1);
         Add<DailyTaskManager>();
         Run(0.1f);
@@ -474,5 +474,9 @@ public class UiTests : EngineTest
         Run(1.6f);
         Assert.False(spin.gameObject.activeSelf);
         Assert.Equal(Vector3.one, spin.icon.localScale);
+        spin.gameObject.SetActive(true);
+        spin.Show(1, "x2");
+        Run(1.5f);
+        Assert.InRange(spin.light.localEulerAngles.z, 90, 270);
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
-        public Vector3 localEulerAngles;
+        Vector3 localAngles;
         public Vector3 localScale = Vector3.one;
 
         public Vector3 position
@@ -17,9 +17,16 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
+        // Angles read back within 0 to 360, as in the engine.
+        public Vector3 localEulerAngles
+        {
+            get { return localAngles; }
+            set { localAngles = Wrap(value); }
+        }
+
         public Vector3 eulerAngles
         {
-            get { return parentTransform == null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles; }
+            get { return parentTransform == null ? localEulerAngles : Wrap(parentTransform.eulerAngles + localEulerAngles); }
             set { localEulerAngles = parentTransform == null ? value : value - parentTransform.eulerAngles; }
         }
 
@@ -42,6 +49,11 @@ namespace UnityEngine
                 position = world;
                 eulerAngles = angles;
             }
+        }
+
+        static Vector3 Wrap(Vector3 a)
+        {
+            return new Vector3((a.x % 360 + 360) % 360, (a.y % 360 + 360) % 360, (a.z % 360 + 360) % 360);
         }
 
         public int childCount { get { return children.Count; } }
