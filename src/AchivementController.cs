@@ -82,9 +82,9 @@ public class AchivementController : Singleton<AchivementController>
                     // ví dụ user đánh boss star của lv1 3 star => perform -> -3 => -3 * -1 = 3 => star để check đã hoàn thành thành tựu này
                     int starBoss = PlayerPrefs.GetInt("StarBoss" + (max * 4), 0);
                     // Negative progress marks a boss achievement. The tier's max picks the key, so
-                    // max 2 reads "StarBoss8", and the tier is met only when that value equals
+                    // max 2 reads "StarBoss8", and the tier is met once that value reaches
                     // -perform[i], for example 3 for -3.
-                    if (starBoss == (perform[i] * -1))
+                    if (starBoss >= (perform[i] * -1))
                     {
                         success = true;
                     }

@@ -33,7 +33,7 @@ public class AchivementNotiController : MonoBehaviour
                     // Boss max = 1 lv 3 2 1 => số 1, 2, 3, 4 viết tắt kill boss lv1 hiện tại chưa đạt dc star nào, 2 may, 3 bạc, 4 vàng
                     // ví dụ user đánh boss star của lv1 3 star => perform -> -3 => -3 * -1 = 3 => star để check đã hoàn thành thành tựu này
                     int starBoss = PlayerPrefs.GetInt("StarBoss" + (max * 4), 0);
-                    if (starBoss == (datas[x] * -1))
+                    if (starBoss >= (datas[x] * -1))
                     {
                         success = true;
                     }

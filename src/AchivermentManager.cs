@@ -131,7 +131,7 @@ public class AchivermentManager : Singleton<AchivermentManager>
     public int[] DataPerform()
     {
         // Index i is achievement i, matching the table's row blocks. Entries 1 to 3 are fixed
-        // negatives, so those achievements are judged by a StarBoss value equal to 1, 2 or 3
+        // negatives, so those achievements are judged by a StarBoss value of at least 1, 2 or 3
         // rather than by a counter.
         int[] datas = { levelPassCampaignMode, -1, -2, -3, timesVictoryCampaign, timesPlayEndless,
             timesPlayPVP, maxWavePassEndless, timesPassWaveCampaign, coutChickenKill, timesKillboss, coutBoosterUse, timesUpgradeSpaceship, timesRollLuckySpin };

@@ -104,8 +104,9 @@ public class ButtonController : MonoBehaviour {
     void OnDisable()
    {
        // Resets a hover enlargement left over if the object was disabled while the pointer was on
-       // it.
-       transform.localScale = saveScale;
+       // it; before the first Start there is no resting scale yet, as in OnEnable.
+       if (saveScale != Vector3.zero)
+           transform.localScale = saveScale;
    }
 
 	// Update is called once per frame

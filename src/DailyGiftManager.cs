@@ -62,6 +62,8 @@ public class DailyGiftManager : MonoBehaviour {
                 dayReturn++;
             else dayReturn = 0;
             PlayerPrefs.SetInt("DayReturn", dayReturn);
+            // Stamped as shown, so a relaunch the same day does not advance the cycle again.
+            PlayerPrefs.SetInt("Day", Today());
             PlayerPrefs.SetInt("ActiveDay", PlayerPrefs.GetInt("ActiveDay", 0) + 1);
             PlayerPrefs.SetInt("AllDayReturn", allDayReturn);
 

@@ -9,8 +9,8 @@ public class DailyTaskManager : MonoBehaviour {
 	public static int goldBoss;
 	public static int goldPVP;
     public static int coutMake;
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization; in Awake, so "Day" is read before DailyGiftManager stamps today.
+	void Awake () {
 	    // Stored Day 0 means first launch, with nothing to restore.
 	    if(PlayerPrefs.GetInt("Day", 0) != 0)
             StartCheck();

@@ -26,17 +26,25 @@ public class DialogWinController : MonoBehaviour
 
 	private int totalScore = 0;
 
+	// The bonus as the scene set it, before any time penalty.
+	private int startBonus;
+
+	private void Awake()
+	{
+		startBonus = bonusScore;
+	}
+
 	private void Start()
 	{
 	}
 
 	private void OnEnable()
 	{
-		if (bonusScore != 0)
+		if (startBonus != 0)
 		{
 			// Each unit of timebonus costs 15 points, so 40 units turn 10000 into 10000 - 600 =
-			// 9400. This runs on every enable, and a result of zero skips it on later enables.
-			bonusScore -= time.timebonus * pointPerTime;
+			// 9400. It is taken from the scene's bonus, so a later enable gives the same result.
+			bonusScore = startBonus - time.timebonus * pointPerTime;
 		}
 		// The totals are computed here, before any counter is shown, so the high score check in
 		// ShowTotal compares against this value.

@@ -136,6 +136,8 @@ public class GameManager : Singleton<GameManager> {
             }
             else if (MultiPlayerController.Instance.peerLoadDone)
             {
+                // StartMulti starts only from the waiting title.
+                titleMulti.SetActive(true);
                 StartMulti();
             }
             else

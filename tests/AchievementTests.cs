@@ -110,8 +110,9 @@ public class AchievementTests : EngineTest
         PlayerPrefs.SetInt("StarBoss4", 2);
         var rows = Screen();
         Assert.Equal("Get 1 star on boss 1", rows[1].title.text);
-        Assert.Equal("sprite0", rows[1].btnGet.GetComponent<Image>().sprite.name);
+        Assert.Equal("sprite1", rows[1].btnGet.GetComponent<Image>().sprite.name);
         Assert.Equal("sprite1", rows[2].btnGet.GetComponent<Image>().sprite.name);
+        Assert.Equal("sprite0", rows[3].btnGet.GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -125,6 +126,15 @@ public class AchievementTests : EngineTest
         Assert.False(badge.activeSelf);
 
         AchivermentManager.coutChickenKill = 100;
+        Add<AchivementNotiController>().noti = badge;
+        Run(0.1f);
+        Assert.True(badge.activeSelf);
+
+        // Two stars on boss 1, the two-star tier claimed: the one-star tier is still met.
+        badge.SetActive(false);
+        AchivermentManager.coutChickenKill = 0;
+        PlayerPrefs.SetInt("StarBoss4", 2);
+        PlayerPrefs.SetInt("Archiverment2", 1);
         Add<AchivementNotiController>().noti = badge;
         Run(0.1f);
         Assert.True(badge.activeSelf);

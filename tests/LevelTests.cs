@@ -377,6 +377,16 @@ public class LevelTests : EngineTest
         Assert.False(relife.gameObject.activeSelf);
         relife.Relife();
         Assert.Equal("You can only be \n revived once per game.", confirm.message.text);
+
+        // A revive button that hid itself before its first Start keeps its size for later.
+        var late = new GameObject("LateRelife");
+        late.SetActive(false);
+        late.AddComponent<ButtonController>().methodName = ButtonController.Method.Relife;
+        late.SetActive(true);
+        GameManager.relifeInlevel = false;
+        late.SetActive(true);
+        Run(0.1f);
+        Assert.Equal(1, late.transform.localScale.x);
     }
 
     [Fact]
@@ -434,6 +444,7 @@ public class LevelTests : EngineTest
         Run(6);
         Assert.Equal(20000, PlayerPrefs.GetInt("HighScore2"));
         Assert.Equal("20000", win.obHighScore.GetComponent<TextMesh>().text);
+        Assert.Equal("9400", win.obBonusScore.GetComponent<TextMesh>().text);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public class MatchTests : EngineTest
     {
         var game = Game();
         game.multiPlayer = true;
-        Add<MultiPlayerController>();
+        Add<MultiPlayerController>().peerLoadDone = true;
         Add<MultiPeerInfo>();
         Add<TextMesh>("Count").gameObject.AddComponent<MultiWinLoseController>();
         Add<TextMesh>("Life").gameObject.AddComponent<LifeManager>();
@@ -24,9 +24,9 @@ public class MatchTests : EngineTest
         Add<Stone>("Rock", wave);
         wave.SetActive(false);
         root.AddComponent<LevelManager>();
-        game.titleMulti.SetActive(true);
         Run(0.2f);
-        game.StartMulti();
+        // The opponent finished loading first.
+        game.gameObject.SendMessage("StartEndless");
         return game;
     }
 

@@ -334,11 +334,19 @@ public class UiTests : EngineTest
     }
 
     [Fact]
-    public void DailyGiftIsNotShownTwiceADay()
+    public void DailyGiftIsNotShownTwiceADayAndTasksStillReset()
     {
-        var gift = Gift(0);
+        PlayerPrefs.SetInt("DTCampaign", 500);
+        Gift(1);
+        Add<DailyTaskManager>();
         Run(0.6f);
-        Assert.Equal(14, gift.transform.position.y, 3);
+        Assert.Equal(0, DailyTaskManager.goldCampaign);
+        // Closed before the claim, then launched again the same day.
+        var again = Add<DailyGiftManager>();
+        again.transform.position = new Vector3(0, 14, 0);
+        Run(0.6f);
+        Assert.Equal(14, again.transform.position.y, 3);
+        Assert.Equal(1, PlayerPrefs.GetInt("DayReturn"));
     }
 
     [Fact]
