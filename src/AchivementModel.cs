@@ -37,6 +37,7 @@ public class AchivementModel : MonoBehaviour
     public void ClickGetButton()
     {
         if (!success) return;         // Tránh trường hợp chưa đủ điều kiện ăn thành tựu mà click
+        string claimed = title.text;  // The refresh below shows the next tier's title.
         GameObject.Find("SoundGetCoinDaily").GetComponent<SoundFollow>().PlaySound();
         btnGet.GetComponent<ImageChange>().ChangeImageUI(0);
         // This completes the pulse tween started in SetUpData before the row is refreshed, so the
@@ -55,9 +56,8 @@ public class AchivementModel : MonoBehaviour
         // ------------------------------------------------------------------------
         // put fb
         var parameters = new Dictionary<string, object>();
-        // This is read after the refresh, so the event carries the title now shown: the next
-        // tier's, or the last tier's after the sixth claim.
-        parameters["fb_description"] = title.text;
+        // The event carries the title of the tier just claimed.
+        parameters["fb_description"] = claimed;
         SingletonGame<FBManager>.Instance.PutEventFB (AppEventName.UnlockedAchievement, 1, parameters);
         // end fb
         // ---------------------------------

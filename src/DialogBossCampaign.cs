@@ -56,8 +56,8 @@ public class DialogBossCampaign : MonoBehaviour {
             Singleton<AchivermentManager>.Instance.UpdateData();
             Singleton<GoogleAnalyticManager>.Instance.ReportEvent(EventCategory.Boss_W, "Android" + GameManager.levelScene + "-" + GameManager.difficultLevelBoss);
         }
-        // Sent on every result, wins included.
-        Singleton<GoogleAnalyticManager>.Instance.ReportEvent(EventCategory.Boss_L, "Android" + GameManager.levelScene + "-" + GameManager.difficultLevelBoss);
+        else
+            Singleton<GoogleAnalyticManager>.Instance.ReportEvent(EventCategory.Boss_L, "Android" + GameManager.levelScene + "-" + GameManager.difficultLevelBoss);
 
         Invoke("ShowUi",0.5f);
     }

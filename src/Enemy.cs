@@ -98,7 +98,8 @@ public class Enemy : MonoBehaviour
         this.typeEnemy = typeEnemy;
         checkTake = false;
         // randomTimeShot is a random offset within plus or minus the given value, so firing
-        // intervals differ between enemies.
+        // intervals differ between enemies; zero clears a pooled enemy's earlier offset.
+        this.randomTimeShot = 0;
         if (randomTimeShot != 0)
         {
             float tmp = Random.Range(-randomTimeShot, randomTimeShot);
@@ -308,7 +309,7 @@ public class Enemy : MonoBehaviour
         {
             // Makes a short jump on the first child. A new one cannot start until EndTake clears
             // checkTake.
-            transform.GetChild(0).DOLocalJump(transform.GetChild(0).localPosition, transform.GetChild(0).localPosition.y + 0.1f, 1, 0.2f).OnComplete(EndTake);
+            transform.GetChild(0).DOLocalJump(transform.GetChild(0).localPosition, 0.1f, 1, 0.2f).OnComplete(EndTake);
         }
     }
 

@@ -8,9 +8,12 @@ public class GoldInapp : Singleton<GoldInapp>
 
     public bool inGame;
     bool move;
+    // The resting height, so the slide ends at the same place even if it turns back mid-tween.
+    float startY;
     // Use this for initialization
     void Start()
     {
+        startY = transform.position.y;
         UpdateTxtGold();
     }
 
@@ -24,12 +27,12 @@ public class GoldInapp : Singleton<GoldInapp>
             if (GameManager.state != GameManager.State.Playing && move == false && GameManager.state != GameManager.State.StartGame)
             {
                 move = true;
-                transform.DOMoveY(transform.position.y - 2f, 0.5f).SetEase(Ease.InQuad);
+                transform.DOMoveY(startY - 2f, 0.5f).SetEase(Ease.InQuad);
             }
             if (GameManager.state == GameManager.State.Playing && move == true)
             {
                 move = false;
-                transform.DOMoveY(transform.position.y + 2f, 0.5f).SetEase(Ease.OutQuad);
+                transform.DOMoveY(startY, 0.5f).SetEase(Ease.OutQuad);
             }
         }
         
@@ -39,8 +42,7 @@ public class GoldInapp : Singleton<GoldInapp>
         gold = PlayerPrefs.GetInt("Gold", 0);
         if (roll)
         {
-            // Rolls from the old balance to the new one; with a clamped negative change the start
-            // value may not match the old balance.
+            // Rolls from the old balance to the new one.
             GetComponent<RollNumber>().Roll(gold - up, gold, 0.5f);
         }
         else if (txtMesh != null)
@@ -50,15 +52,16 @@ public class GoldInapp : Singleton<GoldInapp>
     }
     public void UpdateGold(int up)
     {
-        gold = PlayerPrefs.GetInt("Gold" , 0);
-        gold += up;
+        int old = PlayerPrefs.GetInt("Gold" , 0);
+        gold = old + up;
         // Balance never goes below zero, even for a large negative change.
         if(gold <= 0)
         {
             gold = 0;
         }
         PlayerPrefs.SetInt("Gold" , gold);
-        UpdateTxtGold(true, up);
+        // The change actually made, so a clamped one still rolls from the old balance.
+        UpdateTxtGold(true, gold - old);
     }
     public void ShowGoldUp(int up)
     {
