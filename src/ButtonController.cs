@@ -290,8 +290,7 @@ public class ButtonController : MonoBehaviour {
    }
 
    /// <summary>
-   /// Same pattern; the price check and dialog use goldPower while the deduction is the literal
-   /// 2000, so both must change together.
+   /// Same pattern, at the goldPower price.
    /// </summary>
    public void ActiveSuper()
    {
@@ -317,7 +316,7 @@ public class ButtonController : MonoBehaviour {
                {
                    if (Singleton<GoldInapp>.Instance.CheckGold(goldPower))
                    {
-                       Singleton<GoldInapp>.Instance.UpdateGold(-2000);
+                       Singleton<GoldInapp>.Instance.UpdateGold(-goldPower);
                        ItemManager.superPower = true;
                        img.ChangeImage(1);
                    }
@@ -460,8 +459,7 @@ public class ButtonController : MonoBehaviour {
    }
 
    /// <summary>
-   /// Only one revive per level; the price check uses goldPower and the deduction the literal 2000,
-   /// which must stay equal.
+   /// Only one revive per level, at the goldPower price.
    /// </summary>
    public void RelifeGold()
    {
@@ -473,7 +471,7 @@ public class ButtonController : MonoBehaviour {
 
        if (Singleton<GoldInapp>.Instance.CheckGold(goldPower))
        {
-           Singleton<GoldInapp>.Instance.UpdateGold(-2000);
+           Singleton<GoldInapp>.Instance.UpdateGold(-goldPower);
            Singleton<EventBackButton>.Instance.endGameSuccess = false;
            transform.parent.gameObject.SetActive(false);
            // Moves gob2 to a fixed spot; RelifeDone uses the same coordinates.
@@ -487,8 +485,7 @@ public class ButtonController : MonoBehaviour {
            Singleton<DialogPauseAds>.Instance.Show();
            Dictionary<string,object> dic = new Dictionary<string, object>();
            dic["fb_content_id"] = "Relife";
-           // Reports 2000 as the spent amount, matching the deduction above.
-           SingletonGame<FBManager>.Instance.PutEventFB(Facebook.Unity.AppEventName.SpentCredits, 2000, dic);
+           SingletonGame<FBManager>.Instance.PutEventFB(Facebook.Unity.AppEventName.SpentCredits, goldPower, dic);
        }
        else
        {
@@ -1061,8 +1058,7 @@ public class ButtonController : MonoBehaviour {
     }
 
    /// <summary>
-   /// Drives the activeInvi flag; the price check uses goldSuper and the deduction the literal
-   /// 3000, which must stay equal.
+   /// Drives the activeInvi flag, at the goldSuper price.
    /// </summary>
    public void ActiveShied()
    {
@@ -1088,7 +1084,7 @@ public class ButtonController : MonoBehaviour {
                {
                    if (Singleton<GoldInapp>.Instance.CheckGold(goldSuper))
                    {
-                       Singleton<GoldInapp>.Instance.UpdateGold(-3000);
+                       Singleton<GoldInapp>.Instance.UpdateGold(-goldSuper);
                        ItemManager.activeInvi = true;
                        img.ChangeImage(1);
                    }
