@@ -16,8 +16,7 @@ public class EncryptManager
     // The XOR runs before the UTF-8 encoding, so decode must reverse the steps in the opposite
     // order.
     byte[] bytes = UTF8Encoding.UTF8.GetBytes(xorMessage(text.Trim()));
-    string base64 = Convert.ToBase64String(bytes);
-    return base64;
+    return Convert.ToBase64String(bytes);
   }
 
   public static string decode(string text)

@@ -102,8 +102,7 @@ public class Enemy : MonoBehaviour
         this.randomTimeShot = 0;
         if (randomTimeShot != 0)
         {
-            float tmp = Random.Range(-randomTimeShot, randomTimeShot);
-            this.randomTimeShot = tmp;
+            this.randomTimeShot = Random.Range(-randomTimeShot, randomTimeShot);
         }
         // Keeps the firing interval at two seconds or more. With timeLoop 1.5 and offset 0.3 the
         // sum is 1.8, so timeLoop becomes 1.7 and the interval is 2.
@@ -113,8 +112,8 @@ public class Enemy : MonoBehaviour
 
     void Fire()
     {
-        EBull tmp = PoolUtils.Spawn<EBull>("BullEnemy", transform.position, Quaternion.identity);
-        tmp.speed = speedBullet;
+        EBull bullet = PoolUtils.Spawn<EBull>("BullEnemy", transform.position, Quaternion.identity);
+        bullet.speed = speedBullet;
     }
 
     void FireLoop()
@@ -136,8 +135,7 @@ public class Enemy : MonoBehaviour
             // hp is clamped to zero so the boss bar scale never goes negative.
             if (hp < 0)
                 hp = 0;
-            float tmp = hp;
-            hpBoss.transform.localScale = new Vector3(tmp / maxHp, 1, 1);
+            hpBoss.transform.localScale = new Vector3(hp / maxHp, 1, 1);
         }
     }
 

@@ -446,8 +446,7 @@ public class GameManager : Singleton<GameManager> {
             HideUiObj();
             PlayerPrefs.SetInt(EncryptManager.decode("MA4bSyQJBAY="), 0);
             // Wave 5 gives 10*5 + 2*GetSumDown(4) = 50 + 20 = 70.
-            int goldUp = 10 * LevelManager.Instance.GetWave() + 2 * GetSumDown(LevelManager.Instance.GetWave() - 1);
-            goldMake = goldUp;
+            goldMake = 10 * LevelManager.Instance.GetWave() + 2 * GetSumDown(LevelManager.Instance.GetWave() - 1);
             if (PlayerPrefs.GetInt("x2Gold") == 1)
             {
                 goldMake = 2 * goldMake;

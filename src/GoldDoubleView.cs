@@ -62,7 +62,7 @@ public class GoldDoubleView : Singleton<GoldDoubleView>
         {
             sec += Time.deltaTime;
             // Adds goldTmp over 1.5 seconds, counting from the base value up to roughly twice it.
-            gold += Time.deltaTime * ((float)goldTmp/1.5f);
+            gold += Time.deltaTime * (goldTmp / 1.5f);
             textGold.text = (int)gold + "";
             if(sec >= 1.5f)
             {
