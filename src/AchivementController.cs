@@ -51,9 +51,9 @@ public class AchivementController : Singleton<AchivementController>
     {
         // Each achievement spans six table rows, one per star tier, so 84 rows give 14
         // achievements.
-        int lenArchivecment = ids.Length / 6;
-        Debug.Log(lenArchivecment);
-        for (int i = 0; i < lenArchivecment; i++)
+        int lenAchivement = ids.Length / 6;
+        Debug.Log(lenAchivement);
+        for (int i = 0; i < lenAchivement; i++)
         {
             // The stored value is the number of tiers already claimed, 0 to 6, and it selects row
             // i * 6 + coutStar for the next tier.

@@ -22,18 +22,18 @@ public class CreateDataChicken : MonoBehaviour {
         JsonWriter writer = new JsonWriter(stringBuilder);
 		for (int c = 0; c < transform.childCount; c++) {
 			// Every child needs an Enemy component, or the field reads below fail.
-			Enemy st = transform.GetChild(c).GetComponent<Enemy>();
+			Enemy enemy = transform.GetChild(c).GetComponent<Enemy>();
 			JsonData sd = new JsonData();
-			sd["Hp"] = st.hp;
-			sd["isDrop"] = st.dropBonus;
-			sd["percentDrop"] = st.percentBonus;
-			sd["point"] = st.pointForDie;
-			sd["isFire"] = st.isFire;
-			sd["isLoop"] = st.isLoop;
-			sd["timeLoop"] = st.timeLoop;
-			sd["delayStartFire"] = st.delayStartFire;
-			sd["speedBullet"] = st.speedBullet;
-			sd["typeEnemy"] = st.typeEnemy;
+			sd["Hp"] = enemy.hp;
+			sd["isDrop"] = enemy.dropBonus;
+			sd["percentDrop"] = enemy.percentBonus;
+			sd["point"] = enemy.pointForDie;
+			sd["isFire"] = enemy.isFire;
+			sd["isLoop"] = enemy.isLoop;
+			sd["timeLoop"] = enemy.timeLoop;
+			sd["delayStartFire"] = enemy.delayStartFire;
+			sd["speedBullet"] = enemy.speedBullet;
+			sd["typeEnemy"] = enemy.typeEnemy;
 			
 			// Array order follows child order in the hierarchy.
 			dataObject.Add (sd);
@@ -45,9 +45,9 @@ public class CreateDataChicken : MonoBehaviour {
 			GoWrite ();
 	}
 	
-	public void WriteJson(string to_fileName_dot_json, LitJson.JsonData content){
+	public void WriteJson(string fileName, LitJson.JsonData content){
 		// Writes under Assets/Resources so the data can be loaded as a text resource.
-		string path = Application.dataPath + "/Resources/DataEnemy/" + to_fileName_dot_json + ".txt";
+		string path = Application.dataPath + "/Resources/DataEnemy/" + fileName + ".txt";
 		
 		// An existing file is removed first, so each export fully replaces it.
 		if (File.Exists (path)) {

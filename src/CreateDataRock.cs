@@ -56,8 +56,8 @@ public class CreateDataRock : MonoBehaviour {
 	
 	}
 	
-	public void WriteJson(string to_fileName_dot_json, LitJson.JsonData content){
-		string path = Application.dataPath + "/Resources/DataRockWave/" + to_fileName_dot_json + ".txt";
+	public void WriteJson(string fileName, LitJson.JsonData content){
+		string path = Application.dataPath + "/Resources/DataRockWave/" + fileName + ".txt";
 		
 		if (File.Exists (path)) {
 			File.Delete (path);

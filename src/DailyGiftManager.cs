@@ -86,10 +86,10 @@ public class DailyGiftManager : MonoBehaviour {
         }
         begin.PlaySound();
         transform.DOMoveY(0, 0.5f).SetEase(Ease.OutQuad);
-        accept.OnClickButton += HanderAcceptButton;
+        accept.OnClickButton += HandleAcceptButton;
         
     }
-    void HanderAcceptButton()  {
+    void HandleAcceptButton()  {
         // Guards against double claims from repeated taps.
         if (showDaily) return;
         showDaily = true;

@@ -5,7 +5,7 @@ public class DailyTaskController : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Badge shows when a gold tier is ready to claim.
-        notification.SetActive(DailyTaskManager.GetNotifiCation());	
+        notification.SetActive(DailyTaskManager.GetNotification());	
 	}
 	
 	// Update is called once per frame

@@ -62,7 +62,7 @@ public class DailyTaskManager : MonoBehaviour {
 		if(goldPVP > 1000) goldPVP = 1000;
         PlayerPrefs.SetInt("DTPVP",goldPVP);
     }
-    public static bool GetNotifiCation() {
+    public static bool GetNotification() {
         // True when the total reaches the next unclaimed tier: coutMake 0 needs 1000, coutMake 1
         // needs 2000.
         if (goldBoss + goldCampaign + goldEndless + goldPVP - 1000 >= coutMake * 1000)

@@ -400,7 +400,7 @@ public class UiTests : EngineTest
         Assert.Equal(2, DailyTaskManager.coutMake);
         Assert.Equal(1, PlayerPrefs.GetInt("ClickTwo"));
         Assert.Equal(0, PlayerPrefs.GetInt("ClickThree"));
-        Assert.False(DailyTaskManager.GetNotifiCation());
+        Assert.False(DailyTaskManager.GetNotification());
     }
 
     [Fact]
