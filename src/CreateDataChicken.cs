@@ -2,7 +2,6 @@ using UnityEngine;
 //Data 
 using LitJson;
 using System.IO;
-using System.Text;
 
 /// <summary>
 /// Editor helper: pressing Space dumps each child enemy's settings to a JSON file named after this
@@ -16,10 +15,7 @@ public class CreateDataChicken : MonoBehaviour {
 
 	void GoWrite(){
 		Debug.Log ("OK-Write");
-		GroupStone groupStone = new GroupStone ();
         JsonData dataObject = JsonMapper.ToObject ("[]");
-		StringBuilder stringBuilder = new StringBuilder ();
-        JsonWriter writer = new JsonWriter(stringBuilder);
 		for (int c = 0; c < transform.childCount; c++) {
 			// Every child needs an Enemy component, or the field reads below fail.
 			Enemy enemy = transform.GetChild(c).GetComponent<Enemy>();

@@ -2,7 +2,6 @@ using UnityEngine;
 //Data 
 using LitJson;
 using System.IO;
-using System.Text;
 
 /// <summary>
 /// Exports each child rock's spawn settings as a JSON array when the scene starts.
@@ -15,10 +14,7 @@ public class CreateDataRock : MonoBehaviour {
 	}
 
 	void GoWrite(){
-		GroupStone groupStone = new GroupStone ();
 		JsonData dataObject = JsonMapper.ToObject ("[]");
-		StringBuilder stringBuilder = new StringBuilder ();
-		JsonWriter writer = new JsonWriter (stringBuilder);
 
 		for (int c = 0; c < transform.childCount; c++) {
 			StoneObject sb = new StoneObject();
